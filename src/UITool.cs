@@ -18,4 +18,15 @@ public static class UITool
 		transform.localScale = Vector3.one;
 		transform.localRotation = Quaternion.identity;
 	}
+
+	/// <summary>
+	/// Sets the object active or not, only where that changes it.
+	/// </summary>
+	public static void SetAct(this GameObject obj, bool isAct)
+	{
+		if(obj.activeSelf != isAct)
+		{
+			obj.SetActive(isAct);
+		}
+	}
 }

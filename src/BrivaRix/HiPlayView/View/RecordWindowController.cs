@@ -30,7 +30,7 @@ namespace BrivaRix.HiPlayView.View
             this.wordLength = curWrodLength;
             for (int i = 0; i < recordItems.Count; i++)
             {
-                BoundResourcesManager.PutObj(recordItems[i].gameObject);
+                recordItems[i].MyDestroy();
             }
             recordItems.Clear();
             if (recordData != null)
