@@ -124,7 +124,7 @@ namespace UnityEngine
                 var parentSize = parent is RectTransform parentRect ? new Vector2(parentRect.rect.width, parentRect.rect.height) : Vector2.zero;
                 var width = parentSize.x * (anchorMax.x - anchorMin.x) + sizeDelta.x;
                 var height = parentSize.y * (anchorMax.y - anchorMin.y) + sizeDelta.y;
-                return new Rect(-pivot.x * width, -pivot.y * height, width, height);
+                return new Rect(width, height);
             }
         }
     }

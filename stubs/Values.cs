@@ -68,9 +68,6 @@ namespace UnityEngine
     /// </summary>
     public struct Quaternion
     {
-        public float x;
-        public float y;
-        public float z;
         public float w;
 
         public static Quaternion identity => new Quaternion { w = 1 };
@@ -96,19 +93,15 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A rectangle.
+    /// A rectangle's size.
     /// </summary>
     public struct Rect
     {
-        public float x;
-        public float y;
         public float width;
         public float height;
 
-        public Rect(float x, float y, float width, float height)
+        public Rect(float width, float height)
         {
-            this.x = x;
-            this.y = y;
             this.width = width;
             this.height = height;
         }
