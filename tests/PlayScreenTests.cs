@@ -104,6 +104,11 @@ public class PlayScreenTests
         Assert.Equal(96, view.FontSize);
         Assert.Equal(WordBoundPlayViewController.GetScale(), view.CellScale.x);
         Assert.Equal(cells.Select(cell => Get<GameObject>(cell, "showPoint").transform.position), view.ViewDatas.Select(cell => cell.WorldPosition));
+
+        // A cell given no show data is empty: its point hidden, on the tip background.
+        cells[0].Refresh(null, 0);
+        Assert.False(Get<GameObject>(cells[0], "showPoint").activeSelf);
+        Assert.Equal("ShowTipBG", Get<Image>(cells[0], "bg").sprite.name);
     }
 
     [Fact]

@@ -124,7 +124,7 @@ namespace BrivaRix.HiPlayView.View
 			if(showData == null || showData.GameCharData == null)
 			{
 				HideShowAni();
-				if(this.showData.HintData == null || !this.showData.HintData.IsHint)
+				if(this.showData == null || this.showData.HintData == null || !this.showData.HintData.IsHint)
 				{
 					showPoint.SetActive(false);
 				}
@@ -147,7 +147,7 @@ namespace BrivaRix.HiPlayView.View
 
 			// A hint slot uses the tip background while it is empty; once a letter is placed it
 			// uses the normal background.
-			if(this.showData.HintData != null && this.showData.HintData.IsHint)
+			if(this.showData != null && this.showData.HintData != null && this.showData.HintData.IsHint)
 			{
 				showPointImage.color = new Color(1, 1, 1, 1);
 				if(this.showData.GameCharData == null || showData.State == ShowState.Empty)
@@ -461,7 +461,10 @@ namespace BrivaRix.HiPlayView.View
 		public void MyDestroy()
 		{
 			if(hideAni != null)
+			{
 				StopCoroutine(hideAni);
+				hideAni = null;
+			}
 			if(cleanAni != null)
 				StopCoroutine(cleanAni);
 			showData = null;
