@@ -17,7 +17,7 @@ namespace BrivaRix.HiPlayView.View
 		[SerializeField] private GameObject prefab;
 		[SerializeField] private RectTransform rect;
 		[SerializeField] private CanvasGroup CanvasGroup;
-		private int wordLegth;
+		private int wordLength;
 		private WordBoundPlayViewController viewCtrl;
 
 		private Vector3 initialPosition;
@@ -25,14 +25,14 @@ namespace BrivaRix.HiPlayView.View
 		private bool isLastLine;
 		private Coroutine curCoroutine;
 
-		public void Init(WordBoundPlayViewController viewCtrl, int legth, bool isLastLine)
+		public void Init(WordBoundPlayViewController viewCtrl, int length, bool isLastLine)
 		{
 			this.viewCtrl = viewCtrl;
-			this.wordLegth = legth;
+			this.wordLength = length;
 			this.isLastLine = isLastLine;
-			// Builds exactly legth tiles, so RefreshData later expects at least that many entries
+			// Builds exactly length tiles, so RefreshData later expects at least that many entries
 			// in RecordDatas.
-			for(int i = 0; i < legth; i++)
+			for(int i = 0; i < length; i++)
 			{
 				var instance = BoundResourcesManager.GetObj(prefab);
 				var recordItem = instance.GetComponent<RecordItem>();
@@ -136,8 +136,8 @@ namespace BrivaRix.HiPlayView.View
 		public Vector3 GetPosition(int index)
 		{
 			Vector3 pos = Vector3.zero;
-			// wordLegth of zero would throw in the modulo, so Init must run first.
-			pos.x = GetPosition(index % wordLegth, wordLegth, WordBoundPlayViewController.GetSize(), WordBoundPlayViewController.BlockSize());
+			// wordLength of zero would throw in the modulo, so Init must run first.
+			pos.x = GetPosition(index % wordLength, wordLength, WordBoundPlayViewController.GetSize(), WordBoundPlayViewController.BlockSize());
 			pos.y = 0;
 			return pos;
 		}

@@ -24,10 +24,10 @@ namespace BrivaRix.HiPlayView.View
         /// Any earlier rows go back to the pool first, so calling Init again does not stack old
         /// rows under the new ones.
         /// </summary>
-        public void Init(WordBoundPlayViewController ctrl, List<GameRecordData> recordData, int curWrodLength)
+        public void Init(WordBoundPlayViewController ctrl, List<GameRecordData> recordData, int curWordLength)
         {
             this.ctrl = ctrl;
-            this.wordLength = curWrodLength;
+            this.wordLength = curWordLength;
             for (int i = 0; i < recordItems.Count; i++)
             {
                 recordItems[i].MyDestroy();
@@ -41,7 +41,7 @@ namespace BrivaRix.HiPlayView.View
             imageBG.type = Image.Type.Sliced;
             // The background is square: wordLength rows of wordLength cells, plus a 10-unit
             // margin. With 5 letters, a cell of 100 and a gap of 10 this gives 550 + 10 = 560.
-            float worldSize = (curWrodLength * (WordBoundPlayViewController.GetSize() + WordBoundPlayViewController.BlockSize()));
+            float worldSize = (curWordLength * (WordBoundPlayViewController.GetSize() + WordBoundPlayViewController.BlockSize()));
             bgRect.sizeDelta = new Vector2(worldSize + 10, worldSize + 10);
             // This must come after Refresh. AddRecord hides every row and then fills rows
             // 0..Count-1, so only the trailing blank rows stay visible.

@@ -17,7 +17,7 @@ namespace BrivaRix.HiPlayView.View
         [SerializeField] private RectTransform bgRect;
         [SerializeField] private RectTransform point;
         private WordBoundPlayViewController ctrl;
-        private int legth;
+        private int length;
         private List<ShowItem> items = new List<ShowItem>();
 
         public void InitCtrl(WordBoundPlayViewController ctrl)
@@ -31,12 +31,12 @@ namespace BrivaRix.HiPlayView.View
         
 
         /// <summary>
-        /// Old cells are destroyed, not pooled, and then legth new cells are built. The datas list
-        /// must have at least legth entries, because Refresh indexes it by cell.
+        /// Old cells are destroyed, not pooled, and then length new cells are built. The datas list
+        /// must have at least length entries, because Refresh indexes it by cell.
         /// </summary>
-        public void Init(List<GameGridShowData> datas, int legth)
+        public void Init(List<GameGridShowData> datas, int length)
         {
-            this.legth = legth;
+            this.length = length;
             SetBG();
 
             for (int i = 0; i < items.Count; i++)
@@ -44,7 +44,7 @@ namespace BrivaRix.HiPlayView.View
                 Destroy(items[i].gameObject);
             }
             items.Clear();
-            for (int i = 0; i < legth; i++)
+            for (int i = 0; i < length; i++)
             {
                 var obj = BoundResourcesManager.GetObj(prefab);
                 ShowItem newItem = obj.GetComponent<ShowItem>();
@@ -77,9 +77,9 @@ namespace BrivaRix.HiPlayView.View
             bg.sprite = BoundResourcesManager.GetSprite(SpriteType.ShowBigBG);
             bg.type = Image.Type.Sliced;
             float mSize = WordBoundPlayViewController.GetSize() + WordBoundPlayViewController.BlockSize();
-            // Width is legth cells plus gaps, minus one trailing gap, plus a padding of 20 times
+            // Width is length cells plus gaps, minus one trailing gap, plus a padding of 20 times
             // the scale. Height is one cell plus the same padding.
-            bgRect.sizeDelta = new Vector2(mSize * legth + 20 * WordBoundPlayViewController.GetScale()- WordBoundPlayViewController.BlockSize(), WordBoundPlayViewController.GetSize() + 20 * WordBoundPlayViewController.GetScale());
+            bgRect.sizeDelta = new Vector2(mSize * length + 20 * WordBoundPlayViewController.GetScale()- WordBoundPlayViewController.BlockSize(), WordBoundPlayViewController.GetSize() + 20 * WordBoundPlayViewController.GetScale());
         }
 
         public void Clean(int index)
@@ -157,8 +157,8 @@ namespace BrivaRix.HiPlayView.View
         public Vector3 GetPosition(int index)
         {
             Vector3 pos = Vector3.zero;
-            // The index wraps with modulo legth, so legth must not be zero.
-            pos.x = GetPosition(index % legth, legth, WordBoundPlayViewController.GetSize(), WordBoundPlayViewController.BlockSize());
+            // The index wraps with modulo length, so length must not be zero.
+            pos.x = GetPosition(index % length, length, WordBoundPlayViewController.GetSize(), WordBoundPlayViewController.BlockSize());
             pos.y = 0;
             return pos;
         }
