@@ -151,18 +151,18 @@ namespace BrivaRix.HiPlayView.View
 			float x = 0;
 			if(total % 2 == 0)
 			{
-				int mnua = index + 1;
+				int curIndex = index + 1;
 				// total / 2 is integer division, so for total 4 the centre index is 2.5.
-				float r = total / 2 + 0.5f;
-				x = (mnua - r) * (cellsize + space);
+				float half = total / 2 + 0.5f;
+				x = (curIndex - half) * (cellsize + space);
 			}
 			else
 			{
-				int mnua = index + 1;
-				int r = (total + 1) / 2;
-				if(mnua != r)
+				int curIndex = index + 1;
+				int half = (total + 1) / 2;
+				if(curIndex != half)
 				{
-					x = (mnua - r) * (cellsize + space);
+					x = (curIndex - half) * (cellsize + space);
 				}
 				else
 				{
