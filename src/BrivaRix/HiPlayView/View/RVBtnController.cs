@@ -33,7 +33,7 @@ namespace BrivaRix.HiPlayView.View
             }
             // Places the button animation on the topmost canvas layer so it draws above the play
             // view.
-            btnAniController.SetCanvasLayer(wordBoundPlayViewController.GetMostCanvansLayer());
+            btnAniController.SetCanvasLayer(wordBoundPlayViewController.GetMostCanvasLayer());
         }
 
         public void Update()

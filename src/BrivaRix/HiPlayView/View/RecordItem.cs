@@ -29,7 +29,7 @@ namespace BrivaRix.HiPlayView.View
             rect.anchoredPosition3D = pos;
         }
 
-        public void SetReleadPosition(Transform parent, Vector3 pos)
+        public void SetRelativePosition(Transform parent, Vector3 pos)
         {
             rect.SetParent(parent);
             rect.anchoredPosition3D = pos;

@@ -84,7 +84,7 @@ namespace BrivaRix.HiPlayView.View
 				for(int i = 0; i < items.Count; i++)
 				{
 					// Tiles are re-placed every frame so they follow the moving row.
-					items[i].SetReleadPosition(transform, GetPosition(i));
+					items[i].SetRelativePosition(transform, GetPosition(i));
 				}
 
 				if(timer < 0)

@@ -24,7 +24,7 @@ namespace BrivaRix.HiPlayView.View
         private const float ShowTime = 1.5f;
         private const float HideAniTime = 0.2f;
 
-        public void SetWorldPotion(Vector3 worldPosition)
+        public void SetWorldPosition(Vector3 worldPosition)
         {
             transform.position = worldPosition;
         }

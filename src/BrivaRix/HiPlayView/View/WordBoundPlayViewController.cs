@@ -46,7 +46,7 @@ namespace BrivaRix.HiPlayView.View
             canTouch = true;
         }
 
-        public int GetMostCanvansLayer()
+        public int GetMostCanvasLayer()
         {
             return GetComponent<Canvas>().sortingOrder + 1;
         }
