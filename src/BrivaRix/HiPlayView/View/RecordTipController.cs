@@ -18,7 +18,7 @@ namespace BrivaRix.HiPlayView.View
         [SerializeField] private Text title;
         [SerializeField] private CanvasGroup canvasGroup;
 
-        private Coroutine curIEnumerator = null;
+        private Coroutine curCoroutine = null;
 
         private const float ShowAniTime = 0.2f;
         private const float ShowTime = 1.5f;
@@ -35,12 +35,12 @@ namespace BrivaRix.HiPlayView.View
         /// </summary>
         public void ShowTip(TextData  title, TextData tipInfo)
         {
-            if (curIEnumerator != null)
+            if (curCoroutine != null)
             {
-                StopCoroutine(curIEnumerator);
-                curIEnumerator = null;
+                StopCoroutine(curCoroutine);
+                curCoroutine = null;
             }
-            curIEnumerator = StartCoroutine(ShowTipAni(title, tipInfo));
+            curCoroutine = StartCoroutine(ShowTipAni(title, tipInfo));
         }
 
         /// <summary>
@@ -48,14 +48,14 @@ namespace BrivaRix.HiPlayView.View
         /// </summary>
         public void EndGame()
         {
-            if (curIEnumerator != null)
+            if (curCoroutine != null)
             {
-                StopCoroutine(curIEnumerator);
-                curIEnumerator = null;
+                StopCoroutine(curCoroutine);
+                curCoroutine = null;
             }
             canvasGroup.alpha = 0;
             aniPoint.gameObject.SetActive(false);
-            curIEnumerator = null;
+            curCoroutine = null;
         }
 
         private IEnumerator ShowTipAni(TextData title, TextData tipInfo)
@@ -103,7 +103,7 @@ namespace BrivaRix.HiPlayView.View
             aniPoint.gameObject.SetActive(false);
             // Clearing the handle here keeps a later ShowTip or EndGame from stopping a finished
             // coroutine.
-            curIEnumerator = null;
+            curCoroutine = null;
         }
     }
 }
