@@ -50,7 +50,6 @@ namespace BrivaRix.HiPlayView.View
 
         public void Refresh()
         {
-            int rewardCount = playController.RVRewardCount;
             rvPoint.SetAct(playController.IsCanPlayRV);
         }
 

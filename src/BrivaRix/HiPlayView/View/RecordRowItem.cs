@@ -70,7 +70,7 @@ namespace BrivaRix.HiPlayView.View
 		{
 			CanvasGroup.alpha = 1;
 			var start = new Vector3(initialPosition.x, initialPosition.y - WordBoundPlayViewController.GetSize(), initialPosition.z);
-			rect.anchoredPosition3D = new Vector3(initialPosition.x, initialPosition.y - WordBoundPlayViewController.GetSize(), initialPosition.z);
+			rect.anchoredPosition3D = start;
 			var time = 0.2f;
 			var timer = time;
 			while(true)

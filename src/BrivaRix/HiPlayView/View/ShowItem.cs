@@ -90,7 +90,6 @@ namespace BrivaRix.HiPlayView.View
 			bg.sprite = normal;
 
 			// The tile scales with the screen-derived scale; startScale keeps that value.
-			var size = WordBoundPlayViewController.GetSize();
 			var scale = WordBoundPlayViewController.GetScale();
 			scaleAdpater.localScale = new Vector3(scale, scale, scale);
 			blockBG.transform.localScale = new Vector3(scale, scale, scale);
@@ -306,7 +305,6 @@ namespace BrivaRix.HiPlayView.View
 					var img = ani.GetComponentBindTool().GetImage("CardBackgound");
 					var res = ani.GetComponentBindTool().GetText("CardTxt");
 					var textRect = res.GetComponent<RectTransform>();
-					var txtRect = txt.GetComponent<RectTransform>();
 
 					var textData = BoundResourcesManager.GetTextData(TextContentType.ShowGrid);
 					res.font = textData.TextFont;
