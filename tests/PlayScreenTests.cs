@@ -15,7 +15,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Each job of the play screen on the example's scene, started by GameMain and run on the stand-in's
+/// What the play screen does, on the example's scene, started by GameMain and run on the stand-in's
 /// player loop.
 /// </summary>
 public class PlayScreenTests
